@@ -1,0 +1,14 @@
+using Aspose.Pdf.Facades;
+
+namespace MireTra.Foreign.PDF
+{
+    public static class FAReadFunctions
+    {
+        public static int getPageCount(string sPath)
+        {
+            FAAsposeLicence.setLicence();
+            PdfFileInfo oInfo = new PdfFileInfo(sPath);
+            return oInfo.NumberOfPages;
+        }
+    }
+}
