@@ -1,0 +1,15 @@
+using Xunit;
+
+public class LicenceTests : Start
+{
+    [Fact]
+    public void firstSetLicenceOfEachLibraryIsRefusedAndSecondRunsUnlicensed()
+    {
+        Assert.Equal(6, Refusals.Count);
+        foreach (bool[] aCalls in Refusals.Values)
+        {
+            Assert.True(aCalls[0]);
+            Assert.False(aCalls[1]);
+        }
+    }
+}
