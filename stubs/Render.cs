@@ -161,6 +161,11 @@ namespace Aspose.Rendering
             {
                 pd.PrintController = new StandardPrintController();
                 pd.DocumentName = sJobName;
+                if (ps.PrintToFile && Path.DirectorySeparatorChar == '/')
+                {
+                    // The file is written by native code, which MONO_IOMAP does not reach.
+                    ps.PrintFileName = ps.PrintFileName.Replace('\\', '/');
+                }
                 pd.PrinterSettings = ps;
                 if (pgs != null)
                 {
@@ -180,7 +185,8 @@ namespace Aspose.Rendering
                     g.PageUnit = GraphicsUnit.Point;
                     if (nPage < lPages.Count)
                     {
-                        drawPage(g, lPages[nPage], bFit ? e.PageSettings.PrintableArea : RectangleF.Empty);
+                        RectangleF oArea = e.PageSettings.PrintableArea;
+                        drawPage(g, lPages[nPage], !bFit ? RectangleF.Empty : oArea.IsEmpty ? e.PageBounds : oArea);
                     }
                     nPage++;
                     e.HasMorePages = nPage < lPages.Count;
@@ -193,7 +199,7 @@ namespace Aspose.Rendering
         {
             if (!oArea.IsEmpty)
             {
-                // The printable area is in hundredths of an inch.
+                // Hundredths of an inch; Mono gives no printable area, so the paper stands for it.
                 float nScale = Math.Min(oArea.Width * 0.72f / oPage.Width, oArea.Height * 0.72f / oPage.Height);
                 g.TranslateTransform(oArea.X * 0.72f, oArea.Y * 0.72f);
                 g.ScaleTransform(nScale, nScale);
@@ -202,7 +208,7 @@ namespace Aspose.Rendering
             {
                 if (oItem.Text != null)
                 {
-                    using (Font oFont = new Font("DejaVu Sans", oItem.Size, GraphicsUnit.Point))
+                    using (Font oFont = new Font("DejaVu Sans", oItem.Size, GraphicsUnit.World))
                     {
                         g.DrawString(oItem.Text, oFont, Brushes.Black, oItem.X, oItem.Y - oItem.Size);
                     }

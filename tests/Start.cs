@@ -58,7 +58,7 @@ public abstract class Start
     {
         using (PdfDocument oDoc = PdfDocument.Open(sPath))
         {
-            return oDoc.GetPages().Select(p => p.Text).ToArray();
+            return oDoc.GetPages().Select(p => string.Join(" ", p.GetWords().Select(w => w.Text))).ToArray();
         }
     }
 
