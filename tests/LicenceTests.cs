@@ -5,7 +5,7 @@ public class LicenceTests : Start
     [Fact]
     public void firstSetLicenceOfEachLibraryIsRefusedAndSecondRunsUnlicensed()
     {
-        Assert.Equal(6, Refusals.Count);
+        Assert.Equal(7, Refusals.Count);
         foreach (bool[] aCalls in Refusals.Values)
         {
             Assert.True(aCalls[0]);

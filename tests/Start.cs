@@ -8,7 +8,7 @@ using UglyToad.PdfPig;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The shared start-up step: meets each library's licence refusal before any test runs, and
+/// The shared start-up step: meets each licence class's refusal before any test runs, and
 /// records whether the first call threw and the second did not.
 /// </summary>
 public abstract class Start
@@ -21,7 +21,8 @@ public abstract class Start
         {
             MireTra.Foreign.Word.FAAsposeLicence.setLicence, MireTra.Foreign.Cells.FAAsposeLicence.setLicence,
             MireTra.Foreign.Slides.FAAsposeLicence.setLicence, MireTra.Foreign.PDF.FAAsposeLicence.setLicence,
-            MireTra.Foreign.Email.FAAsposeLicence.setLicence, MireTra.Foreign.Images.FAAsposeLicence.setLicence
+            MireTra.Foreign.Email.FAAsposeLicence.setLicence, MireTra.Foreign.Images.FAAsposeLicence.setLicence,
+            MireTra.Foreign.PST.FAAsposeLicence.setLicence
         };
         foreach (Action aSet in aSetters)
         {
