@@ -27,11 +27,9 @@ namespace Aspose.Email.Mail
 
     public class SaveOptions
     {
-        public MailMessageSaveType Type { get; private set; }
-
         public static SaveOptions CreateSaveOptions(MailMessageSaveType eType)
         {
-            return new SaveOptions { Type = eType };
+            return new SaveOptions();
         }
     }
 

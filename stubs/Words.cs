@@ -24,7 +24,6 @@ namespace Aspose.Words
 
     public enum SaveFormat
     {
-        Pdf,
         Ps
     }
 
@@ -180,11 +179,6 @@ namespace Aspose.Words
         /// </summary>
         public void Save(string sPath, SaveFormat eFormat)
         {
-            if (eFormat == SaveFormat.Pdf)
-            {
-                Save(sPath);
-                return;
-            }
             PrinterSettings ps = new PrinterSettings();
             ps.PrintToFile = true;
             ps.PrintFileName = Path.GetFullPath(sPath);

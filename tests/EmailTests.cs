@@ -36,15 +36,15 @@ public class EmailTests : Start
         FAReadFunctions.extractMail(sMsg, false);
         Assert.Equal("outer report", File.ReadAllText(Path.Combine(sDir, "outer_01.txt")));
         Assert.Equal("inner note", File.ReadAllText(Path.Combine(sDir, "outer_02_01.txt")));
-        Assert.Empty(MapiMessageAttachments(Path.Combine(sDir, "outer_02.msg")));
-        Assert.Equal(2, MapiMessageAttachments(sMsg).Count);
+        Assert.Empty(attachmentsOf(Path.Combine(sDir, "outer_02.msg")));
+        Assert.Equal(2, attachmentsOf(sMsg).Count);
 
         FAReadFunctions.extractMail(sMsg, true);
-        Assert.Empty(MapiMessageAttachments(sMsg));
+        Assert.Empty(attachmentsOf(sMsg));
         Assert.Equal("Outer body", FAReadFunctions.getMailBody(sMsg).Trim());
     }
 
-    private static System.Collections.Generic.List<Aspose.Email.Outlook.MapiAttachment> MapiMessageAttachments(string sPath)
+    private static System.Collections.Generic.List<Aspose.Email.Outlook.MapiAttachment> attachmentsOf(string sPath)
     {
         return Aspose.Email.Outlook.MapiMessage.FromFile(sPath).Attachments;
     }
