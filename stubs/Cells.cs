@@ -119,9 +119,17 @@ namespace Aspose.Cells
 
         public WorksheetCollection Worksheets { get; } = new WorksheetCollection();
 
+        /// <summary>
+        /// The pages of every sheet, in workbook order.
+        /// </summary>
+        internal List<Page> pages()
+        {
+            return Worksheets.SelectMany(w => w.pages()).ToList();
+        }
+
         public void Save(string sPath, SaveFormat eFormat)
         {
-            Renderer.savePdf(Worksheets.SelectMany(w => w.pages()).ToList(), sPath);
+            Renderer.savePdf(pages(), sPath);
         }
     }
 }
@@ -154,26 +162,21 @@ namespace Aspose.Cells.Rendering
             oOptions = options;
         }
 
-        private List<Page> pages()
-        {
-            return oWorkbook.Worksheets.SelectMany(w => w.pages()).ToList();
-        }
-
         public int PageCount
         {
-            get { return pages().Count; }
+            get { return oWorkbook.pages().Count; }
         }
 
         public void ToPrinter(PrinterSettings ps)
         {
-            Renderer.print(pages(), ps, oWorkbook.FileName, null, false, oOptions.query);
+            Renderer.print(oWorkbook.pages(), ps, oWorkbook.FileName, null, false, oOptions.query);
         }
 
         public void ToPrinter(string sPrinterName, string sJobName)
         {
             PrinterSettings ps = new PrinterSettings();
             ps.PrinterName = sPrinterName;
-            Renderer.print(pages(), ps, sJobName, null, false, oOptions.query);
+            Renderer.print(oWorkbook.pages(), ps, sJobName, null, false, oOptions.query);
         }
     }
 
