@@ -10,7 +10,7 @@ public class CellsTests : Start
     public void toPDFWritesEverySheetsRowsInWorkbookOrder()
     {
         string sPDF = FAConvertFunctions.toPDF(copy("book.xlsx"));
-        Assert.EndsWith("book001.xlsx", sPDF);
+        Assert.EndsWith("book001.pdf", sPDF);
         string[] aPages = pdfPages(sPDF);
         Assert.Equal(4, aPages.Length);
         Assert.Equal("Apple Price Pear 2.5 TRUE 5", aPages[0]);

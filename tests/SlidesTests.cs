@@ -10,7 +10,7 @@ public class SlidesTests : Start
     public void toPDFGivesAPagePerSlideOfTheSlideSize()
     {
         string sPDF = FAConvertFunctions.toPDF(copy("deck.pptx"));
-        Assert.EndsWith("deck001.pptx", sPDF);
+        Assert.EndsWith("deck001.pdf", sPDF);
         Assert.Equal(new[] { "Opening Why we meet", "Numbers", "Closing" }, pdfPages(sPDF));
         using (PdfDocument oDoc = PdfDocument.Open(sPDF))
         {

@@ -5,8 +5,8 @@ namespace MireTra.Foreign.Cells
     public static class FAConvertFunctions
     {
         /// <summary>
-        /// With no PDF path the output name comes from the workbook path itself, only changed to
-        /// avoid an existing file; the extension is kept.
+        /// With no PDF path the PDF goes beside the workbook with a .pdf extension, numbered to
+        /// avoid an existing file.
         /// </summary>
         public static string toPDF(string sPath, string sPDFPath = "")
         {
@@ -17,7 +17,7 @@ namespace MireTra.Foreign.Cells
 
             if (sPDFPath == "")
             {
-                sOutput = Util.getUniqueName(sPath);
+                sOutput = Util.getUniqueName(sPath, ".pdf");
             }
 
             oWorkbook.Save(sOutput, Aspose.Cells.SaveFormat.Pdf);

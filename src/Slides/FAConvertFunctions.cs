@@ -6,8 +6,8 @@ namespace MireTra.Foreign.Slides
     public static class FAConvertFunctions
     {
         /// <summary>
-        /// With no PDF path, the output path is the presentation path made unique, keeping its
-        /// original extension.
+        /// With no PDF path, the PDF goes beside the presentation with a .pdf extension, numbered
+        /// to avoid an existing file.
         /// </summary>
         public static string toPDF(string sPath, string sPDFPath = "")
         {
@@ -18,7 +18,7 @@ namespace MireTra.Foreign.Slides
 
             if (sPDFPath == "")
             {
-                sOutput = Util.getUniqueName(sPath);
+                sOutput = Util.getUniqueName(sPath, ".pdf");
             }
 
             oPresentation.Save(sOutput, Aspose.Slides.Export.SaveFormat.Pdf);
