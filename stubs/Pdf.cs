@@ -85,10 +85,13 @@ namespace Aspose.Pdf.Facades
             PrintDocumentWithSettings(pgs, ps);
         }
 
+        /// <summary>
+        /// With no printer settings the default printer takes the job.
+        /// </summary>
         public void PrintLargePdf(string sPath, PrinterSettings ps)
         {
             BindPdf(sPath);
-            PrintDocumentWithSettings(null, ps);
+            PrintDocumentWithSettings(null, ps ?? new PrinterSettings());
         }
 
         public void Close()

@@ -17,7 +17,7 @@ public class PdfTests : Start
     }
 
     [Fact]
-    public void smallPDFPrintsItsWordsAndImagesUnderTheSpoolerName()
+    public void smallPDFPrintsItsWordsAndImagesUnderTheSpoolerNameOrTheFileName()
     {
         Util.FAPrinterSettings ps = new Util.FAPrinterSettings();
         ps.document_spooler_name = jobName("pdf");
@@ -28,6 +28,11 @@ public class PdfTests : Start
         {
             Assert.NotEmpty(oDoc.GetPage(2).GetImages());
         }
+        string sCopy = copy("mixed.pdf");
+        string sRenamed = sCopy.Replace("mixed.pdf", jobName("mixed") + ".pdf");
+        File.Move(sCopy, sRenamed);
+        FAPrintFunctions.print(sRenamed, null);
+        Assert.Equal(2, pdfPages(printed(Path.GetFileNameWithoutExtension(sRenamed))).Length);
     }
 
     [Fact]

@@ -40,8 +40,7 @@ namespace MireTra.Foreign.PDF
                 }
             }
 
-            // ps is dereferenced here even though the block above allowed it to be null.
-            if (ps.GetType() == typeof(Util.FAPrinterSettings))
+            if (ps != null && ps.GetType() == typeof(Util.FAPrinterSettings))
             {
                 oViewer.PrinterJobName = ((Util.FAPrinterSettings)ps).document_spooler_name;
             }
@@ -54,7 +53,7 @@ namespace MireTra.Foreign.PDF
             if (nPageCount > 100 || nMemSize > 3000000)
             {
 
-                if (ps.DefaultPageSettings != null)
+                if (ps != null && ps.DefaultPageSettings != null)
                 {
                     oViewer.PrintLargePdf(sPath, ps.DefaultPageSettings, ps);
                 }
@@ -66,7 +65,7 @@ namespace MireTra.Foreign.PDF
             else
             {
                 oViewer.BindPdf(sPath);
-                if (ps.DefaultPageSettings != null && bResizeSet != false)
+                if (ps != null && ps.DefaultPageSettings != null && bResizeSet != false)
                 {
                     oViewer.PrintDocumentWithSettings(ps.DefaultPageSettings, ps);
                 }
