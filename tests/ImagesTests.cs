@@ -58,9 +58,9 @@ public class ImagesTests : Start
         Util.FAPrinterSettings ps = new Util.FAPrinterSettings();
         ps.background_color = "Yellow";
         ps.pen_color = "Blue";
-        Bitmap oSwapped = pictureOf(FAConvertFunctions.cadImageToPDF(sDxf, sDxf + ".swap.pdf", ps), 50, 100);
-        Assert.Equal(Color.Yellow.ToArgb(), oSwapped.GetPixel(25, 2).ToArgb());
-        Assert.Equal(Color.Blue.ToArgb(), oSwapped.GetPixel(25, 87).ToArgb());
+        Bitmap oColoured = pictureOf(FAConvertFunctions.cadImageToPDF(sDxf, sDxf + ".colour.pdf", ps), 100, 50);
+        Assert.Equal(Color.Yellow.ToArgb(), oColoured.GetPixel(50, 10).ToArgb());
+        Assert.Equal(Color.Blue.ToArgb(), oColoured.GetPixel(50, 25).ToArgb());
         ps.x_pixels = 200;
         ps.y_pixels = 300;
         pictureOf(FAConvertFunctions.cadImageToPDF(sDxf, sDxf + ".sized.pdf", ps), 200, 300);

@@ -110,9 +110,9 @@ namespace MireTra.Foreign.Images
                     }
                     else
                     {
-                        // With no x_pixels set, the page width is taken from the image height, and
-                        // the height below from its width.
-                        rasterizationOptions.PageWidth = image.Height;
+                        // With no x_pixels set, the page width is the image width, and the height
+                        // below its height.
+                        rasterizationOptions.PageWidth = image.Width;
                     }
                     if (ps1.y_pixels != 0)
                     {
@@ -120,7 +120,7 @@ namespace MireTra.Foreign.Images
                     }
                     else
                     {
-                        rasterizationOptions.PageHeight = image.Width;
+                        rasterizationOptions.PageHeight = image.Height;
                     }
                 }
 
