@@ -18,9 +18,14 @@ namespace MireTra.Foreign.Images
             // true places each TIFF frame on its own page.
             string sTempPDF = MireTra.Foreign.Word.FAConvertFunctions.smallImageToPDF(sPath, true);
 
-            MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
-            
-            Util.deleteFile(sTempPDF);
+            try
+            {
+                MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
+            }
+            finally
+            {
+                Util.deleteFile(sTempPDF);
+            }
         }
 
         public static void printTiffAllFrames(string sPath, System.Drawing.Printing.PrinterSettings ps)
@@ -28,9 +33,14 @@ namespace MireTra.Foreign.Images
             FAAsposeLicence.setLicence();
             string sTempPDF = MireTra.Foreign.Word.FAConvertFunctions.smallImageToPDF(sPath, false);
 
-            MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
-
-            Util.deleteFile(sTempPDF);
+            try
+            {
+                MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
+            }
+            finally
+            {
+                Util.deleteFile(sTempPDF);
+            }
         }
 
         public static void printSimpleImage(string sPath, System.Drawing.Printing.PrinterSettings ps)
@@ -38,9 +48,14 @@ namespace MireTra.Foreign.Images
             FAAsposeLicence.setLicence();
             string sTempPDF = FAConvertFunctions.simpleImageToPDF(sPath);
 
-            MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
-
-            Util.deleteFile(sTempPDF);
+            try
+            {
+                MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
+            }
+            finally
+            {
+                Util.deleteFile(sTempPDF);
+            }
         }
 
         public static void printCadImage(string sPath, System.Drawing.Printing.PrinterSettings ps)
@@ -49,9 +64,14 @@ namespace MireTra.Foreign.Images
 
             string sTempPDF = FAConvertFunctions.cadImageToPDF(sPath);
 
-            MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
-
-            Util.deleteFile(sTempPDF);
+            try
+            {
+                MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
+            }
+            finally
+            {
+                Util.deleteFile(sTempPDF);
+            }
         }
 
         public static void printPsdImage (string sPath, System.Drawing.Printing.PrinterSettings ps)
@@ -59,9 +79,14 @@ namespace MireTra.Foreign.Images
             FAAsposeLicence.setLicence();
             string sTempPDF = FAConvertFunctions.psdImageToPDF(sPath);
 
-            MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
-
-            Util.deleteFile(sTempPDF);
+            try
+            {
+                MireTra.Foreign.PDF.FAPrintFunctions.print(sTempPDF, ps);
+            }
+            finally
+            {
+                Util.deleteFile(sTempPDF);
+            }
         }
     }
 }

@@ -49,32 +49,38 @@ namespace MireTra.Foreign.PDF
                 oViewer.PrinterJobName = Path.GetFileNameWithoutExtension(sPath);
             }
 
-            // More than 100 pages or over 3,000,000 bytes uses PrintLargePdf.
-            if (nPageCount > 100 || nMemSize > 3000000)
+            try
             {
+                // More than 100 pages or over 3,000,000 bytes uses PrintLargePdf.
+                if (nPageCount > 100 || nMemSize > 3000000)
+                {
 
-                if (ps != null && ps.DefaultPageSettings != null)
-                {
-                    oViewer.PrintLargePdf(sPath, ps.DefaultPageSettings, ps);
+                    if (ps != null && ps.DefaultPageSettings != null)
+                    {
+                        oViewer.PrintLargePdf(sPath, ps.DefaultPageSettings, ps);
+                    }
+                    else
+                    {
+                        oViewer.PrintLargePdf(sPath, ps);
+                    }
                 }
                 else
                 {
-                    oViewer.PrintLargePdf(sPath, ps);
+                    oViewer.BindPdf(sPath);
+                    if (ps != null && ps.DefaultPageSettings != null && bResizeSet != false)
+                    {
+                        oViewer.PrintDocumentWithSettings(ps.DefaultPageSettings, ps);
+                    }
+                    else
+                    {
+                        oViewer.PrintDocument();
+                    }
                 }
             }
-            else
+            finally
             {
-                oViewer.BindPdf(sPath);
-                if (ps != null && ps.DefaultPageSettings != null && bResizeSet != false)
-                {
-                    oViewer.PrintDocumentWithSettings(ps.DefaultPageSettings, ps);
-                }
-                else
-                {
-                    oViewer.PrintDocument();
-                }
+                oViewer.Close();
             }
-            oViewer.Close();
         }
     }
 }
