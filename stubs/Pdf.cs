@@ -11,7 +11,7 @@ using UglyToad.PdfPig.Content;
 
 namespace Aspose.Pdf.Facades
 {
-    public class PdfFileInfo
+    public class PdfFileInfo : System.IDisposable
     {
         public PdfFileInfo(string sPath)
         {
@@ -22,6 +22,13 @@ namespace Aspose.Pdf.Facades
         }
 
         public int NumberOfPages { get; }
+
+        /// <summary>
+        /// The file was read and closed on opening; nothing is held.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
     public class PdfViewer

@@ -9,7 +9,7 @@ using DocumentFormat.OpenXml.Packaging;
 
 namespace Aspose.Slides
 {
-    public class Presentation
+    public class Presentation : System.IDisposable
     {
         private float nWidth, nHeight;
         private string sName;
@@ -58,6 +58,13 @@ namespace Aspose.Slides
         public void Print(PrinterSettings ps, string sName)
         {
             Renderer.print(pages(), ps, sName);
+        }
+
+        /// <summary>
+        /// The file was read whole and closed on loading; nothing is held.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

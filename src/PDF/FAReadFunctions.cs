@@ -7,8 +7,10 @@ namespace MireTra.Foreign.PDF
         public static int getPageCount(string sPath)
         {
             FAAsposeLicence.setLicence();
-            PdfFileInfo oInfo = new PdfFileInfo(sPath);
-            return oInfo.NumberOfPages;
+            using (PdfFileInfo oInfo = new PdfFileInfo(sPath))
+            {
+                return oInfo.NumberOfPages;
+            }
         }
     }
 }

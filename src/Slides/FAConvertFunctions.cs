@@ -12,18 +12,19 @@ namespace MireTra.Foreign.Slides
         public static string toPDF(string sPath, string sPDFPath = "")
         {
             FAAsposeLicence.setLicence();
-            Aspose.Slides.Presentation oPresentation = new Aspose.Slides.Presentation(sPath);
-
-            string sOutput = sPDFPath;
-
-            if (sPDFPath == "")
+            using (Aspose.Slides.Presentation oPresentation = new Aspose.Slides.Presentation(sPath))
             {
-                sOutput = Util.getUniqueName(sPath, ".pdf");
+                string sOutput = sPDFPath;
+
+                if (sPDFPath == "")
+                {
+                    sOutput = Util.getUniqueName(sPath, ".pdf");
+                }
+
+                oPresentation.Save(sOutput, Aspose.Slides.Export.SaveFormat.Pdf);
+
+                return sOutput;
             }
-
-            oPresentation.Save(sOutput, Aspose.Slides.Export.SaveFormat.Pdf);
-
-            return sOutput;
         }
     }
 }

@@ -11,15 +11,16 @@ namespace MireTra.Foreign.Slides
         public static void print(string sPath, System.Drawing.Printing.PrinterSettings ps)
         {
             FAAsposeLicence.setLicence();
-            Presentation p = new Presentation(sPath);
-
-            if (ps.GetType() == typeof(Util.FAPrinterSettings))
+            using (Presentation p = new Presentation(sPath))
             {
-                p.Print(ps, ((Util.FAPrinterSettings)ps).document_spooler_name);
-            }
-            else
-            {
-                p.Print(ps);
+                if (ps.GetType() == typeof(Util.FAPrinterSettings))
+                {
+                    p.Print(ps, ((Util.FAPrinterSettings)ps).document_spooler_name);
+                }
+                else
+                {
+                    p.Print(ps);
+                }
             }
         }
     }

@@ -10,8 +10,10 @@ namespace MireTra.Foreign.Slides
         public static int getPageCount (string sPath)
         {
             FAAsposeLicence.setLicence();
-            Presentation p = new Presentation(sPath);
-            return p.Slides.Count;
+            using (Presentation p = new Presentation(sPath))
+            {
+                return p.Slides.Count;
+            }
         }
     }
 }
