@@ -14,7 +14,7 @@ public class WordTests : Start
     {
         string sDocx = copy("letter.docx");
         string sPDF = FAConvertFunctions.toPDF(sDocx);
-        Assert.EndsWith("letter001.docx", sPDF);
+        Assert.EndsWith("letter001.pdf", sPDF);
         string sText = string.Join("\n", pdfPages(sPDF));
         Assert.Contains("First paragraph of the letter.", sText);
         Assert.Contains("Second paragraph, café included.", sText);

@@ -43,9 +43,9 @@ namespace MireTra.Foreign.Word
         public static string toPDF(string sPath, LoadOptions lO)
         {
             FAAsposeLicence.setLicence();
-            // The output name is derived from the input path itself, without adding a ".pdf"
-            // extension.
-            string sPDFPath = Util.getUniqueName(sPath, "");
+            // The PDF goes beside the input with a .pdf extension, numbered to avoid an existing
+            // file.
+            string sPDFPath = Util.getUniqueName(sPath, ".pdf");
 
             Document doc = new Document(sPath, lO);
             PdfSaveOptions pdfSO = new PdfSaveOptions();
