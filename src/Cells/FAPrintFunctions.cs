@@ -70,20 +70,20 @@ namespace MireTra.Foreign.Cells
                 if (sheetsToPrint.Length == 0 || lSheets.Contains(i + 1))
                 {
                     SheetRender r = new SheetRender(setWorkSheetSettings(collection[i], ps), iops);
-                    string sPrinterName;
+                    string sJobName;
 
                     if (ps.GetType() == typeof(Util.FAPrinterSettings))
                     {
-                        sPrinterName = ((Util.FAPrinterSettings)ps).document_spooler_name;
+                        sJobName = ((Util.FAPrinterSettings)ps).document_spooler_name;
                     }
                     else
                     {
-                        sPrinterName = Path.GetFileNameWithoutExtension(sPath);
+                        sJobName = Path.GetFileNameWithoutExtension(sPath);
                     }
                     // The job name carries the sheet position, for example "Report_2/5" for the
                     // second of five sheets.
-                    sPrinterName = sPrinterName + "_" + (i + 1) + "/" + collection.Count;
-                    r.ToPrinter(ps.PrinterName, sPrinterName);
+                    sJobName = sJobName + "_" + (i + 1) + "/" + collection.Count;
+                    r.ToPrinter(ps.PrinterName, sJobName);
                 }
             }
         }
@@ -97,16 +97,16 @@ namespace MireTra.Foreign.Cells
             ws.PageSetup.Orientation = (ps.DefaultPageSettings.Landscape) ? PageOrientationType.Landscape : PageOrientationType.Portrait;
             ws.PageSetup.BlackAndWhite = !ps.DefaultPageSettings.Color;
             Margins m = ps.DefaultPageSettings.Margins;
-            double nMonch;
+            double nMarginInch;
             // Margins are in hundredths of an inch, so 75 becomes 0.75 inch.
-            nMonch = (m.Bottom == 0) ? 0 : m.Bottom / 100.0;
-            ws.PageSetup.BottomMarginInch = nMonch;
-            nMonch = (m.Top == 0) ? 0 : m.Top / 100.0;
-            ws.PageSetup.TopMarginInch = nMonch;
-            nMonch = (m.Left == 0) ? 0 : m.Left / 100.0;
-            ws.PageSetup.LeftMarginInch = nMonch;
-            nMonch = (m.Right == 0) ? 0 : m.Right / 100.0;
-            ws.PageSetup.RightMarginInch = nMonch;
+            nMarginInch = (m.Bottom == 0) ? 0 : m.Bottom / 100.0;
+            ws.PageSetup.BottomMarginInch = nMarginInch;
+            nMarginInch = (m.Top == 0) ? 0 : m.Top / 100.0;
+            ws.PageSetup.TopMarginInch = nMarginInch;
+            nMarginInch = (m.Left == 0) ? 0 : m.Left / 100.0;
+            ws.PageSetup.LeftMarginInch = nMarginInch;
+            nMarginInch = (m.Right == 0) ? 0 : m.Right / 100.0;
+            ws.PageSetup.RightMarginInch = nMarginInch;
             ws.PageSetup.PrintCopies = ps.Copies;
             return ws;
         }
