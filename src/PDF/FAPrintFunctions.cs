@@ -14,7 +14,7 @@ namespace MireTra.Foreign.PDF
         {
             FAAsposeLicence.setLicence();
 
-            bool bResizeSet = true;
+            bool bResolutionSet = true;
             int nPageCount = MireTra.Foreign.PDF.FAReadFunctions.getPageCount(sPath);
             long nMemSize = Util.getMemSize(sPath);
             PdfViewer oViewer = new PdfViewer();
@@ -30,7 +30,7 @@ namespace MireTra.Foreign.PDF
                 }
                 catch
                 {
-                    bResizeSet = false;
+                    bResolutionSet = false;
                 }
 
                 // This check compares type names only, unlike the exact type check below.
@@ -67,7 +67,7 @@ namespace MireTra.Foreign.PDF
                 else
                 {
                     oViewer.BindPdf(sPath);
-                    if (ps != null && ps.DefaultPageSettings != null && bResizeSet != false)
+                    if (ps != null && ps.DefaultPageSettings != null && bResolutionSet != false)
                     {
                         oViewer.PrintDocumentWithSettings(ps.DefaultPageSettings, ps);
                     }
