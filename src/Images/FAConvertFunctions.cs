@@ -26,7 +26,7 @@ namespace MireTra.Foreign.Images
             MireTra.Foreign.PDF.FAAsposeLicence.setLicence();
 
             Aspose.Pdf.Generator.ImageFileType eType = FAReadFunctions.getSimpleImageType(sPath);
-            Aspose.Pdf.Generator.Rectangle nBounds = FAReadFunctions.getImageDimensions(sPath);
+            Aspose.Pdf.Generator.Rectangle oBounds = FAReadFunctions.getImageDimensions(sPath);
 
             Aspose.Pdf.Generator.Pdf oPDF = new Aspose.Pdf.Generator.Pdf();
             Aspose.Pdf.Generator.Section oSection = oPDF.Sections.Add();
@@ -34,8 +34,8 @@ namespace MireTra.Foreign.Images
             Aspose.Pdf.Generator.Image oImage = new Aspose.Pdf.Generator.Image(oSection);
             // Page size is set from the image's pixel size, so the page matches the picture one to
             // one.
-            oSection.PageInfo.PageWidth = nBounds.Width;
-            oSection.PageInfo.PageHeight = nBounds.Height;
+            oSection.PageInfo.PageWidth = oBounds.Width;
+            oSection.PageInfo.PageHeight = oBounds.Height;
             oSection.Paragraphs.Add(oImage);
             oImage.ImageInfo.File = sPath;
             oImage.ImageInfo.ImageFileType = eType;
