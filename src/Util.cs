@@ -57,7 +57,7 @@ namespace MireTra.Foreign
             // piling up.
             while (File.Exists(sPath))
             {
-                string sDrive = Path.GetDirectoryName(sCurrFile);
+                string sDir = Path.GetDirectoryName(sCurrFile);
                 string sName = Path.GetFileNameWithoutExtension(sCurrFile);
                 string sExt = sNewExtention;
                 if (sExt == "")
@@ -68,7 +68,7 @@ namespace MireTra.Foreign
                 {
                     sExt = "." + sExt;
                 }
-                sPath = sDrive + "\\" + sName + nIter.ToString("D3") + sExt;
+                sPath = sDir + "\\" + sName + nIter.ToString("D3") + sExt;
                 nIter++;
             }
             return sPath;
