@@ -38,9 +38,9 @@ namespace MireTra.Foreign.Cells
             if (ps.GetType() == typeof(Util.FAPrinterSettings))
             {
                 pCurrent = ps;
-                iops.CustomQueryPageSettingsEventHandler += new System.Drawing.Printing.QueryPageSettingsEventHandler(perPage);
+                iops.CustomQueryPageSettingsEventHandler += perPage;
                 wbr = new WorkbookRender(workbook, iops);
-                wbr.ToPrinter(ps.PrinterName, (((Util.FAPrinterSettings)ps).document_spooler_name));
+                wbr.ToPrinter(ps.PrinterName, ((Util.FAPrinterSettings)ps).document_spooler_name);
             }
             else
             {
