@@ -61,8 +61,7 @@ namespace MireTra.Foreign.Email
             bool bIsMsg;
             string sName;
 
-            int nSize = atts.Length;
-            nDigits = nSize.ToString().Length + 1;
+            nDigits = atts.Length.ToString().Length + 1;
             for (nIndex = 0; nIndex < atts.Length; nIndex++)
             {
                 sExt = atts[nIndex].Extension;
