@@ -72,9 +72,8 @@ namespace MireTra.Foreign.Word
         {
             FAAsposeLicence.setLicence();
             LoadOptions lO = new LoadOptions();
-            string sPDFPath = sPath;
             // ".pdf" is appended only when missing, so a name ending in ".pdf" is not doubled.
-            sPDFPath = Util.getUniqueName(
+            string sPDFPath = Util.getUniqueName(
                                 sPath +
                                 (sPath.EndsWith(".pdf") ? "" : ".pdf"),
                                 ""
@@ -119,8 +118,8 @@ namespace MireTra.Foreign.Word
                     PageSetup ps = builder.PageSetup;
                     // Page size matches the frame at its own DPI, e.g. 1700 px at 200 DPI gives
                     // 612 points (8.5 inches).
-                    ps.PageWidth = ConvertUtil.PixelToPoint((image.Width), image.HorizontalResolution);
-                    ps.PageHeight = ConvertUtil.PixelToPoint((image.Height), image.VerticalResolution);
+                    ps.PageWidth = ConvertUtil.PixelToPoint(image.Width, image.HorizontalResolution);
+                    ps.PageHeight = ConvertUtil.PixelToPoint(image.Height, image.VerticalResolution);
 
                     // The image fills the page from its top-left corner, so no margin or scaling
                     // is left.
